@@ -54,24 +54,22 @@ namespace SpoonAlarm {
 			XmlNode nodDateTime = nodAlert.SelectSingleNode(TAG_DATETIME);
 			if(nodDateTime != null)
 				AlarmTime = XmlConvert.ToDateTime(nodDateTime.InnerText, XmlDateTimeSerializationMode.Unspecified);
-			// These lookups use "//", so they search the whole document, not just nodAlert; with
-			// several alerts in one file every alert reads the first match.
-			XmlNode nodText = nodAlert.SelectSingleNode("//Text");			
+			XmlNode nodText = nodAlert.SelectSingleNode(TAG_TEXT);			
 			if(nodText != null)
 				DialogText = nodText.InnerText;
-			XmlNode nodFile = nodAlert.SelectSingleNode("//File");			
+			XmlNode nodFile = nodAlert.SelectSingleNode(TAG_FILE);			
 			if(nodFile != null)
 				File = nodFile.InnerText;
 
 
-			XmlNode nodHandle1 = nodAlert.SelectSingleNode("//Handle1");			
+			XmlNode nodHandle1 = nodAlert.SelectSingleNode(TAG_HANDLE1);			
 			if(nodHandle1 != null)
 			{
 				// XmlConvert.ToInt64 throws on non-numeric text; the exception is not caught here.
 				long l = XmlConvert.ToInt64(nodHandle1.InnerText);
 				m_hNextWakeupNotification = new IntPtr(l);
 			}
-			XmlNode nodHandle2 = nodAlert.SelectSingleNode("//Handle2");			
+			XmlNode nodHandle2 = nodAlert.SelectSingleNode(TAG_HANDLE2);			
 			if(nodHandle2!= null)
 			{
 				long l = XmlConvert.ToInt64(nodHandle2.InnerText);

@@ -29,12 +29,26 @@ namespace SpoonAlarm
 		PowerStatus powerStatus;
 
 		/// <summary>
+		/// A snapshot of the battery and AC status, filled by <see cref="SpoonAlarm.PowerStatus.GetPowerInfo"/>.
+		/// </summary>
+		public struct PowerStatusInfo {
+			public ACLineStatus ACLineStatus;
+			public SpoonAlarm.PowerStatusInfo BatteryStatus;
+			public int BatteryPercentLeft;
+			public int BatteryLifeTime;
+			public int BatteryFullLifeTime;
+			public SpoonAlarm.PowerStatusInfo BackupBatteryStatus;
+			public int BackupBatteryPercentLeft;
+			public int BackupBatteryLifeTime;
+			public int BackupBatteryFullLifeTime;
+		}
+
+		/// <summary>
 		/// Creates a new PowerManager.
 		/// </summary>
 		public PowerManager(Control objWindowForWM_POWERBROADCAST) {
-			// Reading Handle forces the window to be created, but this object is never attached to
-			// it, so WndProc only runs once a handle is assigned.
 			System.IntPtr hwnd = objWindowForWM_POWERBROADCAST.Handle;
+			AssignHandle(hwnd);
 			powerStatus = new PowerStatus();
 		}
 

@@ -169,10 +169,10 @@ namespace SpoonAlarm
 		/// Returns a <see cref="PowerStatusInfo"/> record that represents information on the power state.
 		/// </summary>
 		/// <returns>Parameter info record.</returns>
-		public PowerStatusInfo GetPowerInfo() {
+		public PowerManager.PowerStatusInfo GetPowerInfo() {
 			// Each property below polls the OS again, so one snapshot makes about nine native
 			// calls and its fields can differ slightly.
-			PowerStatusInfo info;
+			PowerManager.PowerStatusInfo info;
 
 			// Get power info
 			info.ACLineStatus                = (ACLineStatus)PowerStatusPoll().ACLineStatus;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PMTest1;
 using System.Diagnostics;
 using System.IO;
 using System.Resources;
@@ -18,7 +17,7 @@ namespace SpoonAlarm
 		private System.Windows.Forms.MenuItem m_mnuMenu;
 		private System.Windows.Forms.DateTimePicker m_wndTime;
 		private System.ComponentModel.IContainer components;
-		private PMTest1.PowerManager powerManager1;
+		private PowerManager powerManager1;
 		private System.Windows.Forms.MenuItem m_mnuClear;
 		private System.Windows.Forms.MenuItem m_mnuSelectSound;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
@@ -149,7 +148,7 @@ namespace SpoonAlarm
 			this.timer1 = new System.Windows.Forms.Timer();
 			this.label4 = new System.Windows.Forms.Label();
 			this.pictureBox2 = new System.Windows.Forms.PictureBox();
-			this.powerManager1 = new PMTest1.PowerManager(this.components);
+			this.powerManager1 = new PowerManager(this);
 			this.lblOn = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 
@@ -450,7 +449,7 @@ namespace SpoonAlarm
 			// 
 			// powerManager1
 			// 
-			this.powerManager1.PowerStateResume += new System.EventHandler(this.powerManager1_PowerStateResume);
+			this.powerManager1.PowerStateResume += new PowerStateResumeEventHandler(this.powerManager1_PowerStateResume);
 			// 
 			// lblOn
 			// 
@@ -499,6 +498,8 @@ namespace SpoonAlarm
 		{
 			WakeUp();
 		}
+
+		delegate void DelegateWakeUp();
 
 		public void WakeUp()
 		{

@@ -167,9 +167,10 @@ namespace SpoonAlarm {
 
         private void SpoonAlarmHome_Load(object sender, EventArgs e) {
             if (m_objAlertsManager.ShowTrayIcon) {
-                // Setting Checked here raises CheckStateChanged, which saves the flag and creates
-                // the tray icon. The icon is therefore only ever added through that handler.
-                chkTrayIcon.Checked = true;
+                // Setting CheckState here raises CheckStateChanged (Mono raises it for CheckState,
+                // not for Checked), which saves the flag and creates the tray icon. The icon is
+                // therefore only ever added through that handler.
+                chkTrayIcon.CheckState = CheckState.Checked;
             }
 
             wndSliderAlarm.AdjustSize();

@@ -1,5 +1,6 @@
 // Stand-in for the Microsoft.WindowsCE.Forms assembly of the .NET Compact Framework: only the
 // members this program uses. MessageWindow is a hidden window whose messages all reach WndProc.
+// The window is a hidden Control, since Mono's driver destroys only a control's window.
 using System;
 
 namespace Microsoft.WindowsCE.Forms
@@ -20,7 +21,7 @@ namespace Microsoft.WindowsCE.Forms
         public MessageWindow()
         {
             m_window = new HiddenWindow(this);
-            m_window.CreateHandle(new System.Windows.Forms.CreateParams());
+            m_window.Create();
         }
 
         public IntPtr Hwnd
@@ -29,27 +30,38 @@ namespace Microsoft.WindowsCE.Forms
         }
 
         /// <summary>
-        /// Default processing: the window's default procedure.
+        /// Default processing: the hidden window's own.
         /// </summary>
         protected virtual void WndProc(ref Message m)
         {
             System.Windows.Forms.Message msg = System.Windows.Forms.Message.Create(m.HWnd, m.Msg, m.WParam, m.LParam);
-            m_window.DefWndProc(ref msg);
+            m_window.DefaultWndProc(ref msg);
             m.Result = msg.Result;
         }
 
         public void Dispose()
         {
-            m_window.DestroyHandle();
+            m_window.Dispose();
         }
 
-        class HiddenWindow : System.Windows.Forms.NativeWindow
+        class HiddenWindow : System.Windows.Forms.Control
         {
             readonly MessageWindow m_owner;
 
             public HiddenWindow(MessageWindow owner)
             {
                 m_owner = owner;
+                Visible = false;
+            }
+
+            public void Create()
+            {
+                CreateHandle();
+            }
+
+            public void DefaultWndProc(ref System.Windows.Forms.Message msg)
+            {
+                base.WndProc(ref msg);
             }
 
             protected override void WndProc(ref System.Windows.Forms.Message msg)

@@ -151,6 +151,190 @@ namespace SpoonAlarm.Tests
             Assert.Null(Saved().GetNextAlert());
         }
 
+        [Fact]
+        public void CountdownEndsAfterTheSpanSliderOffRemovesItAndOnRestartsTheSpan()
+        {
+            AlertsManager settings = Saved();
+            settings.DefaultSoundFile = NewFile("wake.mp3");
+            settings.SaveToXML();
+            TimeSpan span = new TimeSpan(1, 30, 0);
+
+            using (SpoonAlarmHome home = Start())
+            {
+                Find<SpoonButton>(home, "spbTabCountdown").Click();
+                Find<SpoonButton>(home, "spbCountdownButton").Click();
+                wndCountdownControl editor = Find<wndCountdownControl>(home, "wndCountdownControl");
+                // The editor shows hours in the seconds field and minutes in the minutes field.
+                Find<DateTimePicker>(editor, "dateTimePicker1").Value = DateTime.Today.AddMinutes(span.Minutes).AddSeconds(span.Hours);
+                Find<SpoonButton>(editor, "spbApply").Click();
+
+                DateTime end = DateTime.Now + span;
+                Assert.InRange(Saved().GetNextAlertCountdown().AlarmTime, end.AddSeconds(-2), end);
+                Assert.Equal(span, Saved().LastCountdownTimeSpan);
+                Assert.StartsWith("Countdown Clock: (Ends To", Find<Label>(home, "lblNextCountdownTime").Text);
+                Assert.StartsWith("1:29:", Find<SpoonButton>(home, "spbCountdownButton").Text);
+
+                Panel track = Find<Panel>(Find<wndSlider>(home, "wndSliderCountdown"), "pnlVolume");
+                Tap(track, track.Width - 5);
+                Assert.Null(Saved().GetNextAlertCountdown());
+                Assert.Equal("Countdown Clock: (Off)", Find<Label>(home, "lblNextCountdownTime").Text);
+
+                Thread.Sleep(1100);
+                Tap(track, 5);
+                end = DateTime.Now + span;
+                Assert.InRange(Saved().GetNextAlertCountdown().AlarmTime, end.AddSeconds(-2), end);
+            }
+        }
+
+        [Fact]
+        public void TheChosenSoundShowsOnEveryPageIsSavedAndRearmsTheAlarm()
+        {
+            AlertsManager settings = Saved();
+            settings.DefaultSoundFile = NewFile("old.mp3");
+            settings.SetupNextAlarm("SpoonAlarm is up!", DateTime.Now.AddHours(2), settings.DefaultSoundFile);
+            settings.SaveToXML();
+            string sound = NewFile("new.mp3");
+
+            using (SpoonAlarmHome home = Start())
+            {
+                WhileModal(() => Find<SpoonButton>(home, "spbSelectSound").Click(), form => ChooseFile(form, sound));
+                Assert.Equal("Sound: " + sound, Find<Label>(home, "lblGlobalSoundFile").Text);
+                Assert.Equal("Sound: " + sound, Find<Label>(home, "lblSimpleSoundFile").Text);
+                Assert.Equal("Sound: " + sound, Find<Label>(home, "lblCountdownSoundFile").Text);
+            }
+
+            Assert.Equal(sound, Saved().DefaultSoundFile);
+            Assert.Equal(sound, Saved().GetNextAlert().File);
+            using (SpoonAlarmHome home = Start())
+                Assert.Equal("Sound: " + sound, Find<Label>(home, "lblGlobalSoundFile").Text);
+        }
+
+        [Fact]
+        public void SnoozeAndRecurringSurviveARestart()
+        {
+            using (SpoonAlarmHome home = Start())
+            {
+                Assert.True(Find<RadioButton>(home, "rad10").Checked);
+                Find<RadioButton>(home, "rad30").PerformClick();
+                Raise(Find<CheckBox>(home, "chkRecurring"), "OnClick");
+            }
+
+            using (SpoonAlarmHome home = Start())
+            {
+                Assert.True(Find<RadioButton>(home, "rad30").Checked);
+                Assert.True(Find<CheckBox>(home, "chkRecurring").Checked);
+            }
+        }
+
+        [Fact]
+        public void ReactivatingAfterAMinuteReloadsTheFile()
+        {
+            using (SpoonAlarmHome home = Start())
+            {
+                AlertsManager other = Saved();
+                other.Snooze = 60;
+                other.SaveToXML();
+
+                Raise(home, "OnActivated");
+                Assert.True(Find<RadioButton>(home, "rad10").Checked);
+
+                Raise(home, "OnDeactivate");
+                typeof(SpoonAlarmHome).GetField("m_datLastActiveTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .SetValue(home, DateTime.Now.AddMinutes(-2));
+                Raise(home, "OnActivated");
+                Assert.True(Find<RadioButton>(home, "rad60").Checked);
+            }
+        }
+
+        [Fact]
+        public void TheTrayIconIsAddedShowsTheWindowAndIsRemoved()
+        {
+            using (SpoonAlarmHome home = Start())
+            {
+                CheckBox box = Find<CheckBox>(home, "chkTrayIcon");
+                Raise(box, "OnClick");
+                Assert.True(Saved().ShowTrayIcon);
+                IntPtr hwnd = TrayIconWindow(home);
+                Assert.True(TrayIconShown(hwnd));
+
+                home.Hide();
+                Send(hwnd, 0x0401, 0, WM_LBUTTONDOWN);
+                Assert.True(home.Visible);
+
+                Raise(box, "OnClick");
+                Assert.False(Saved().ShowTrayIcon);
+                Assert.False(TrayIconShown(hwnd));
+            }
+
+            AlertsManager settings = Saved();
+            settings.SetTrayIconAndSaveXML(true);
+            IntPtr hwndAtStart;
+            using (SpoonAlarmHome home = Start())
+            {
+                Assert.True(Find<CheckBox>(home, "chkTrayIcon").Checked);
+                hwndAtStart = TrayIconWindow(home);
+                Assert.True(TrayIconShown(hwndAtStart));
+                home.Close();
+            }
+            Assert.False(TrayIconShown(hwndAtStart));
+        }
+
+        static IntPtr TrayIconWindow(SpoonAlarmHome home)
+        {
+            object manager = Field(home, "m_objTrayManager");
+            return ((Microsoft.WindowsCE.Forms.MessageWindow)Field(manager, "m_objMsgWindow")).Hwnd;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        struct NOTIFYICONDATA
+        {
+            public int cbSize;
+            public IntPtr hWnd;
+            public uint uID;
+            public uint uFlags;
+            public uint uCallbackMessage;
+            public IntPtr hIcon;
+        }
+
+        [DllImport("coredll.dll")]
+        static extern bool Shell_NotifyIcon(uint dwMessage, ref NOTIFYICONDATA data);
+
+        /// <summary>
+        /// NIM_MODIFY succeeds only for an icon that is in the tray (the program's icon has id 1).
+        /// </summary>
+        static bool TrayIconShown(IntPtr hwnd)
+        {
+            NOTIFYICONDATA data = new NOTIFYICONDATA { hWnd = hwnd, uID = 1 };
+            data.cbSize = Marshal.SizeOf(data);
+            return Shell_NotifyIcon(1, ref data);
+        }
+
+        [Fact]
+        public void TheAboutLinkOpensTheAboutBox()
+        {
+            Form shown = null;
+            using (SpoonAlarmHome home = Start())
+            {
+                WhileModal(() => Raise(Find<LinkLabel>(home, "linkLabel1"), "OnClick"), form =>
+                {
+                    shown = form;
+                    form.Close();
+                });
+            }
+            Assert.IsType<frmAbout>(shown);
+            Assert.Equal("SpoonAlarm Version 2.0", shown.Controls.Find("lblVersion", false)[0].Text);
+        }
+
+        [Fact]
+        public void MinimizeBringsTheDesktopToTheFront()
+        {
+            using (SpoonAlarmHome home = Start())
+            {
+                Find<SpoonButton>(home, "spbMinimizeClone1").Click();
+                Assert.Equal((IntPtr)1, GetForegroundWindow());
+            }
+        }
+
         static bool OpenFileDialogForm(Form form)
         {
             return form.Text == "Open";

@@ -61,9 +61,9 @@ namespace SpoonAlarm
 				uint flags    = 0;
 	            
 				// Call to the native function *must* be sync - otherwise returned value is wrong
-				GetDevicePower( "BKL1:", QUERY_POWER_STATE, out flags );
+				flags = GetDevicePower( "BKL1:", QUERY_POWER_STATE, out statebuf );
 				flags |= GetDevicePower( "BKL1:", QUERY_POWER_STATE, out statebuf );
-				// Any nonzero return or flag gives state 4 instead of the value read.
+				// Any nonzero return gives state 4 instead of the value read.
 				return (PowerState)( flags == 0 ? statebuf : 4 );
 			}
 			set {

@@ -226,7 +226,8 @@ namespace SpoonAlarm
 			{
 				rc = WaitForSingleObject(m_hNotificationEvent, 0);	// poll
 				if(rc == WAIT_OBJECT_0) {
-					break;
+					// This poll takes the auto-reset event, so a second poll would find it reset.
+					return 0;
 				}
 			}
 

@@ -19,7 +19,7 @@ namespace SpoonAlarm
         public static bool IsWakeUpRequired()
         {
 
-            string xmlFileNameCodeBase = Assembly.GetExecutingAssembly().GetName().CodeBase;
+            string xmlFileNameCodeBase = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
             // The path is built by cutting the program file name off the code base. If the file is
             // renamed, index is -1 and Remove throws.
             int index = xmlFileNameCodeBase.LastIndexOf(EXE_NAME);

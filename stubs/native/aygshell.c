@@ -12,7 +12,7 @@
 #include <time.h>
 #include <unistd.h>
 
-#define MAX_NOTIFICATIONS 64
+#define MAX_NOTIFICATIONS 1024
 #define WUA_INVOKE_DIALOG 1
 #define WUA_CANCEL 0x80000
 

@@ -216,6 +216,23 @@ namespace SpoonAlarm.Tests
         }
 
         [Fact]
+        public void TheAboutBoxShowsInTheChosenColour()
+        {
+            using (frmMain form = Start())
+            {
+                Click(form, "Dark Red");
+                Form about = null;
+                WhileModal(() => Click(form, "About..."), dialog =>
+                {
+                    about = dialog;
+                    dialog.Close();
+                });
+                Assert.IsType<frmAbout>(about);
+                Assert.Equal(Color.FromArgb(192, 0, 50), about.BackColor);
+            }
+        }
+
+        [Fact]
         public void APresetSetsItsTimeForTomorrowAfterNoon()
         {
             using (frmMain form = Start())

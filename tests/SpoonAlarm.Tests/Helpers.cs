@@ -77,19 +77,26 @@ namespace SpoonAlarm.Tests
 
         /// <summary>
         /// Runs action; each modal form that shows meanwhile is handed to onForm, which closes it.
+        /// A form is handed over once it has stayed up a moment, and again if it is still up later.
         /// </summary>
         public static void WhileModal(Action action, Action<Form> onForm)
         {
-            HashSet<Form> handled = new HashSet<Form>();
-            Timer timer = new Timer { Interval = 200 };
+            Dictionary<Form, DateTime> due = new Dictionary<Form, DateTime>();
+            Timer timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (!form.Visible)
-                        handled.Remove(form);
-                    else if (form.Modal && handled.Add(form))
+                    DateTime at;
+                    if (!form.Visible || !form.Modal)
+                        due.Remove(form);
+                    else if (!due.TryGetValue(form, out at))
+                        due[form] = DateTime.Now.AddMilliseconds(300);
+                    else if (DateTime.Now >= at)
+                    {
+                        due[form] = DateTime.Now.AddSeconds(1);
                         onForm(form);
+                    }
                 }
             };
             timer.Start();

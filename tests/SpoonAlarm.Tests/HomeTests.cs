@@ -42,6 +42,14 @@ namespace SpoonAlarm.Tests
             Find<SpoonButton>(editor, "spbApply").Click();
         }
 
+        static string SaveSound()
+        {
+            AlertsManager settings = Saved();
+            settings.DefaultSoundFile = NewFile("wake.mp3");
+            settings.SaveToXML();
+            return settings.DefaultSoundFile;
+        }
+
         static DateTime TomorrowAt(DateTime time)
         {
             return DateTime.Today.AddDays(1).AddHours(time.Hour).AddMinutes(time.Minute);
@@ -77,9 +85,7 @@ namespace SpoonAlarm.Tests
         [Fact]
         public void ApplyArmsTheNextOccurrenceAndARestartShowsIt()
         {
-            AlertsManager settings = Saved();
-            settings.DefaultSoundFile = NewFile("wake.mp3");
-            settings.SaveToXML();
+            string sound = SaveSound();
             DateTime passed = DateTime.Now.AddMinutes(-1);
 
             using (SpoonAlarmHome home = Start())
@@ -91,7 +97,7 @@ namespace SpoonAlarm.Tests
 
             Alert alert = Saved().GetNextAlert();
             Assert.Equal(TomorrowAt(passed), alert.AlarmTime);
-            Assert.Equal(settings.DefaultSoundFile, alert.File);
+            Assert.Equal(sound, alert.File);
             Assert.NotEqual("0", SavedValue("Alert/Handle1"));
             Assert.NotEqual("0", SavedValue("Alert/Handle2"));
             using (SpoonAlarmHome home = Start())
@@ -104,9 +110,7 @@ namespace SpoonAlarm.Tests
         [Fact]
         public void SliderOffKeepsTheTimeAndOnArmsItAgain()
         {
-            AlertsManager settings = Saved();
-            settings.DefaultSoundFile = NewFile("wake.mp3");
-            settings.SaveToXML();
+            string sound = SaveSound();
             DateTime passed = DateTime.Now.AddMinutes(-1);
 
             using (SpoonAlarmHome home = Start())
@@ -154,9 +158,7 @@ namespace SpoonAlarm.Tests
         [Fact]
         public void CountdownEndsAfterTheSpanSliderOffRemovesItAndOnRestartsTheSpan()
         {
-            AlertsManager settings = Saved();
-            settings.DefaultSoundFile = NewFile("wake.mp3");
-            settings.SaveToXML();
+            string sound = SaveSound();
             TimeSpan span = new TimeSpan(1, 30, 0);
 
             using (SpoonAlarmHome home = Start())

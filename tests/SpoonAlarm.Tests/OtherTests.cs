@@ -91,7 +91,7 @@ namespace SpoonAlarm.Tests
     public class RecurringTests : FreshSettings
     {
         [Fact]
-        public void TappingADayTogglesItAndApplyShowsEachDaysTime()
+        public void ADayTogglesItsLinkUncoversThePickerAndApplyShowsEachDaysTime()
         {
             using (SpoonAlarmRecurring form = new SpoonAlarmRecurring())
             {
@@ -103,10 +103,16 @@ namespace SpoonAlarm.Tests
                 Tap(Find<PictureBox>(form, "picMon"), 5);
                 Assert.All(monday, c => Assert.True(c.Enabled));
 
+                Raise(monday[2], "OnClick");
+                Assert.False(monday[2].Visible);
                 ((DateTimePicker)monday[1]).Value = DateTime.Today.AddHours(7).AddMinutes(30);
+                Send(monday[1].Handle, 0x0100, (int)Keys.Return, 0);
+                Assert.True(monday[2].Visible);
+                Assert.Equal(monday[1].Text, monday[2].Text);
+
+                ((DateTimePicker)monday[1]).Value = DateTime.Today.AddHours(8);
                 form.Menu.MenuItems[0].PerformClick();
                 Assert.Equal(monday[1].Text, monday[2].Text);
-                Assert.Contains("30", monday[2].Text);
                 Assert.Equal(Find<DateTimePicker>(form, "dtpSun").Text, Find<Panel>(form, "pnlSun").Controls.OfType<LinkLabel>().Single().Text);
             }
         }

@@ -141,7 +141,7 @@ namespace SpoonAlarm.Tests
             {
                 WhileModal(() => ApplyAlarmTime(home, DateTime.Now), form =>
                 {
-                    if (OpenFileDialogForm(form))
+                    if (form.Text == "Open")
                         form.DialogResult = DialogResult.Cancel;
                     else
                     {
@@ -335,11 +335,6 @@ namespace SpoonAlarm.Tests
                 Find<SpoonButton>(home, "spbMinimizeClone1").Click();
                 Assert.Equal((IntPtr)1, GetForegroundWindow());
             }
-        }
-
-        static bool OpenFileDialogForm(Form form)
-        {
-            return form.Text == "Open";
         }
     }
 }

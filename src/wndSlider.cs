@@ -261,6 +261,7 @@ namespace SpoonAlarm
 
 
             }
+            pnlBar.Invalidate();
 
         }
 

@@ -10,8 +10,8 @@ namespace SpoonAlarm
 	{
 		// P/Invoke constants
 		protected const UInt32 WM_POWERBROADCAST            = 0x00000218;
-		protected const UInt32 PBT_TRANSITION               = 0x00000007;
-		protected const UInt32 PBT_RESUME                   = 0x00000012;
+		protected const UInt32 PBT_TRANSITION               = 0x00000001;
+		protected const UInt32 PBT_RESUME                   = 0x00000002;
 		protected const UInt32 FILE_ACCESS_INFO_NOTIFY      = 0x00000001;
 		protected const UInt32 POWER_RESTORE_API            = 33;
 		protected const UInt32 QUERY_POWER_STATE            = 1;

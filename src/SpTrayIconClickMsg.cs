@@ -23,19 +23,19 @@ namespace SpoonAlarm
         {
             
 
-            // Once any Before handler is attached, it takes over completely: default processing
+            // A Before handler that returns true has handled the message: default processing
             // and the After handlers are skipped.
             if (m_BeforeTrayIconClickMsgEvent != null)
             {
                 
                 
-                m_BeforeTrayIconClickMsgEvent(ref m);
-                return;
+                if (m_BeforeTrayIconClickMsgEvent(ref m))
+                    return;
             }
            
 
-            // After handlers run only when no Before handler is attached. They see the message
-            // after default processing.
+            // After handlers run unless a Before handler handled the message. They see the
+            // message after default processing.
             base.WndProc(ref m);
             
             

@@ -112,7 +112,7 @@ namespace SpoonAlarm
 			Byte[] lpBuffer, UInt32 cbDataSize, UInt32 dwTimeout, UInt32 dwFlags);
 		[DllImport("coredll.dll", SetLastError = true)]
 		public static extern Int32 GetMsgQueueInfo(IntPtr hMsgQ,
-			SpWnd32.MSGQUEUEINFO lpInfo);
+			ref SpWnd32.MSGQUEUEINFO lpInfo);
 		[DllImport("coredll.dll", SetLastError = true)]
 		public static extern Int32 CloseMsgQueue(IntPtr hMsgQ);
 		[DllImport("coredll.dll")]
@@ -190,7 +190,7 @@ namespace SpoonAlarm
 		}
 
 		/// <summary>
-		/// Passed by value as a struct, so information written by the native call is not seen here.
+		/// Passed by reference, so the native call writes the queue's state into it.
 		/// </summary>
 		public struct MSGQUEUEINFO
 		{

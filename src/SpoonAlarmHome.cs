@@ -689,6 +689,7 @@ namespace SpoonAlarm {
         private void linkLabel1_Click(object sender, EventArgs e) {
             frmAbout frm = new frmAbout();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void chkRecurring_CheckStateChanged(object sender, EventArgs e) {

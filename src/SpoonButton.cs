@@ -192,6 +192,7 @@ namespace SpoonAlarm
 				iTxtX = (this.Width - (int)objTxtSz.Width) / 2;
 				e.Graphics.DrawString(m_strText, objFont, objTextBrush, iTxtX, y, objStFmt);
 				objTextBrush.Dispose();
+				objStFmt.Dispose();
 			}
 
 			if(m_bDrawBorder) {

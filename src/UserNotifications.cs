@@ -125,7 +125,7 @@ namespace SpoonAlarm
 		public static IntPtr RunApplication(string strApplicationToRun, string strApplicationParameters, DateTime wus) {
 			UNOTIFICATION_ACTION	pna = CreateNotificationStruct(WakeupAction.WUA_EXECUTE_APP, strApplicationToRun, strApplicationParameters, wus);
             IntPtr                  hNotification;
-			hNotification = CeSetUserNotification(m_hNextEventNotification, ref pna);
+			hNotification = CeSetUserNotification(m_hNextEventAction, ref pna);
             return hNotification;
 		}
 

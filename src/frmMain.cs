@@ -636,6 +636,7 @@ namespace SpoonAlarm
 				// The dialog is given the current colour so it matches the chosen theme.
 				frmFileAdded frm = new frmFileAdded(this.BackColor, strFilename);
 				frm.ShowDialog();
+				frm.Dispose();
 			}
 		}
 
@@ -866,6 +867,7 @@ namespace SpoonAlarm
 		{
 			frmAbout frm = new frmAbout(this.BackColor);
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 
 		private void mnuBlueDark_Click(object sender, System.EventArgs e)

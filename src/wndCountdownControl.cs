@@ -14,7 +14,7 @@ namespace SpoonAlarm {
 		public event CancelDelegate OnCancel;
 
 		/// <summary>
-		/// Only the Hours and Minutes parts of ts are used; days and seconds are dropped.
+		/// Only the whole hours and the minutes of ts are used; seconds are dropped.
 		/// </summary>
 		public wndCountdownControl(TimeSpan ts) {
 			InitializeComponent();
@@ -89,11 +89,11 @@ namespace SpoonAlarm {
 		}
 
 		/// <summary>
-		/// Hours go into the seconds field, so they must stay below 60; hours and minutes of the
-		/// current time are kept only as filler.
+		/// Hours go into the seconds field, so they wrap at 60 as that field does; hours and minutes
+		/// of the current time are kept only as filler.
 		/// </summary>
 		private void SpanToControl(TimeSpan ts) {
-			double h = ts.Hours;
+			double h = (int)ts.TotalHours % 60;
 			double m = ts.Minutes;
 			DateTime d = DateTime.Now;
 			dateTimePicker1.Value = new DateTime(d.Year, d.Month, d.Day, d.Hour, (int)m, (int)h);

@@ -67,7 +67,9 @@ namespace SpoonAlarm
             this.pnlBar.Location = new System.Drawing.Point(6, 4);
             this.pnlBar.Name = "pnlBar";
             this.pnlBar.Size = new System.Drawing.Size(67, 19);
+            this.pnlBar.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pnlBar_MouseDown);
             this.pnlBar.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pnlBar_MouseMove_1);
+            this.pnlBar.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pnlBar_MouseUp);
             this.pnlBar.Paint += new System.Windows.Forms.PaintEventHandler(this.pnlBar_Paint);
             // 
             // wndSlider
@@ -103,6 +105,7 @@ namespace SpoonAlarm
         }
 
         private int m_iPriority;
+        private int m_iPriorityAtPress;
         private string m_strPriority = "On";
         public wndSlider()
         {
@@ -190,6 +193,8 @@ namespace SpoonAlarm
             //Release resources
             TheSolidBrush.Dispose();
             thePen.Dispose();
+            TheFont.Dispose();
+            TheStringFormat.Dispose();
 
             gBuffer.Dispose();
             bmBuffer.Dispose();
@@ -275,6 +280,20 @@ namespace SpoonAlarm
                 MovePriorityBar(m_iPriority + 1);
             else if (e.X < 0)
                 MovePriorityBar(m_iPriority - 1);
+        }
+
+        private void pnlBar_MouseDown(object sender, MouseEventArgs e)
+        {
+            m_iPriorityAtPress = m_iPriority;
+        }
+
+        /// <summary>
+        /// A drag that moved the knob raises the event of its new position on release.
+        /// </summary>
+        private void pnlBar_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (m_iPriority != m_iPriorityAtPress)
+                ChangePriority(m_iPriority * pnlVolume.Width, true);
         }
 
         private void wndSlider_Resize(object sender, EventArgs e)

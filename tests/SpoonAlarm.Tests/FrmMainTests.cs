@@ -15,8 +15,8 @@ namespace SpoonAlarm.Tests
     public class FrmMainTests : FreshSettings
     {
         const int WM_POWERBROADCAST = 0x0218;
-        const int PBT_TRANSITION = 0x0007;
-        const int PBT_RESUME = 0x0012;
+        const int PBT_TRANSITION = 0x0001;
+        const int PBT_RESUME = 0x0002;
 
         static frmMain Start()
         {
@@ -198,6 +198,7 @@ namespace SpoonAlarm.Tests
                 Click(form, "Blue");
                 string mp3 = NewFile("song.mp3");
                 Form added = null;
+                string addedText = null;
                 WhileModal(() => Click(form, "Select Sound..."), dialog =>
                 {
                     if (dialog.Text == "Open")
@@ -205,12 +206,13 @@ namespace SpoonAlarm.Tests
                     else
                     {
                         added = dialog;
+                        addedText = Find<Label>(dialog, "lblFile").Text;
                         dialog.Close();
                     }
                 });
                 Assert.IsType<frmFileAdded>(added);
                 Assert.Equal(Color.LightSteelBlue, added.BackColor);
-                Assert.Contains(mp3, Find<Label>(added, "lblFile").Text);
+                Assert.Contains(mp3, addedText);
                 Assert.Equal("File: " + mp3, Find<Label>(form, "lblFile").Text);
             }
         }

@@ -130,6 +130,13 @@ namespace SpoonAlarm.Tests
                 Assert.Equal("Next Alarm: Tomorrow", Find<Label>(home, "lblNextAlarmTime").Text);
                 Assert.Equal(TomorrowAt(passed), Saved().GetNextAlert().AlarmTime);
                 Assert.NotEqual("0", SavedValue("Alert/Handle1"));
+
+                // Dragging the knob itself past its right edge turns the alarm off on release.
+                Panel knob = Find<Panel>(Find<wndSlider>(home, "wndSliderAlarm"), "pnlBar");
+                Send(knob.Handle, WM_LBUTTONDOWN, 1, 5 | (5 << 16));
+                Send(knob.Handle, 0x0200, 1, (knob.Width + 5) | (5 << 16));
+                Send(knob.Handle, WM_LBUTTONUP, 0, 5 | (5 << 16));
+                Assert.Equal("Next Alarm: (Off)", Find<Label>(home, "lblNextAlarmTime").Text);
             }
         }
 
@@ -185,6 +192,23 @@ namespace SpoonAlarm.Tests
                 Tap(track, 5);
                 end = DateTime.Now + span;
                 Assert.InRange(Saved().GetNextAlertCountdown().AlarmTime, end.AddSeconds(-2), end);
+            }
+        }
+
+        [Fact]
+        public void TheHalfHourStepsKeepADayOrMoreOfHours()
+        {
+            using (SpoonAlarmHome home = Start())
+            {
+                Find<SpoonButton>(home, "spbTabCountdown").Click();
+                Find<SpoonButton>(home, "spbCountdownButton").Click();
+                wndCountdownControl editor = Find<wndCountdownControl>(home, "wndCountdownControl");
+                DateTimePicker picker = Find<DateTimePicker>(editor, "dateTimePicker1");
+                picker.Value = DateTime.Today.AddSeconds(30);
+                Find<SpoonButton>(editor, "spbNextFixed").Click();
+                Assert.Equal("30h:30m", picker.Text);
+                Find<SpoonButton>(editor, "spbPrevFixed").Click();
+                Assert.Equal("30h:00m", picker.Text);
             }
         }
 
@@ -315,16 +339,18 @@ namespace SpoonAlarm.Tests
         public void TheAboutLinkOpensTheAboutBox()
         {
             Form shown = null;
+            string version = null;
             using (SpoonAlarmHome home = Start())
             {
                 WhileModal(() => Raise(Find<LinkLabel>(home, "linkLabel1"), "OnClick"), form =>
                 {
                     shown = form;
+                    version = form.Controls.Find("lblVersion", false)[0].Text;
                     form.Close();
                 });
             }
             Assert.IsType<frmAbout>(shown);
-            Assert.Equal("SpoonAlarm Version 2.0", shown.Controls.Find("lblVersion", false)[0].Text);
+            Assert.Equal("SpoonAlarm Version 2.0", version);
         }
 
         [Fact]

@@ -78,6 +78,8 @@ namespace SpoonAlarm.Tests
             try
             {
                 Assert.Equal(0, UserNotifications.AppWakeupTest(@"\\.\Notifications\NamedEvents\{1DAB9640-AA86-4b23-A03E-72CBA74FECD9}", "", DateTime.Now.AddSeconds(2)));
+                // The program run is a notification of its own beside the dialog.
+                Assert.NotEqual(UserNotifications.m_hNextEventNotification, UserNotifications.m_hNextEventAction);
             }
             finally
             {

@@ -47,8 +47,7 @@ namespace SpoonAlarm
 		/// Creates a new PowerManager.
 		/// </summary>
 		public PowerManager(Control objWindowForWM_POWERBROADCAST) {
-			System.IntPtr hwnd = objWindowForWM_POWERBROADCAST.Handle;
-			AssignHandle(hwnd);
+			AssignHandle(objWindowForWM_POWERBROADCAST.Handle);
 			powerStatus = new PowerStatus();
 		}
 
@@ -63,8 +62,8 @@ namespace SpoonAlarm
 				// Call to the native function *must* be sync - otherwise returned value is wrong
 				flags = GetDevicePower( "BKL1:", QUERY_POWER_STATE, out statebuf );
 				flags |= GetDevicePower( "BKL1:", QUERY_POWER_STATE, out statebuf );
-				// Any nonzero return gives state 4 instead of the value read.
-				return (PowerState)( flags == 0 ? statebuf : 4 );
+				// Any nonzero return gives Off instead of the value read.
+				return flags == 0 ? (PowerState)statebuf : PowerState.Off;
 			}
 			set {
 				// Sets the backlight with POWER_RESTORE_API; SetDevicePower's return value is

@@ -83,7 +83,7 @@ namespace SpoonAlarm
 			// May be 255 when the percentage is unknown; it is not converted.
 			get {
 				SYSTEM_POWER_STATUS_EX powerInfo = PowerStatusPoll();
-				return (int)powerInfo.BackupBatteryLifePercent;
+				return powerInfo.BackupBatteryLifePercent;
 			}
 		}
 
@@ -132,7 +132,7 @@ namespace SpoonAlarm
 		public int BatteryPercentLeft {
 			get {
 				SYSTEM_POWER_STATUS_EX powerInfo = PowerStatusPoll();
-				return (int) powerInfo.BatteryLifePercent;
+				return powerInfo.BatteryLifePercent;
 			}
 		}
 

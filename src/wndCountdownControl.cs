@@ -93,10 +93,10 @@ namespace SpoonAlarm {
 		/// of the current time are kept only as filler.
 		/// </summary>
 		private void SpanToControl(TimeSpan ts) {
-			double h = (int)ts.TotalHours % 60;
-			double m = ts.Minutes;
+			int h = (int)ts.TotalHours % 60;
+			int m = ts.Minutes;
 			DateTime d = DateTime.Now;
-			dateTimePicker1.Value = new DateTime(d.Year, d.Month, d.Day, d.Hour, (int)m, (int)h);
+			dateTimePicker1.Value = new DateTime(d.Year, d.Month, d.Day, d.Hour, m, h);
 		}
 		/// <summary>
 		/// Reads seconds back as hours. At most 59 hours, and days are never set.

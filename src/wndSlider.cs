@@ -112,7 +112,7 @@ namespace SpoonAlarm
 
             InitializeComponent();
             // The knob covers half the track, so a 175 pixel track gives an 87 pixel knob.
-            pnlBar.Width = (int)(pnlVolume.Width / 2);
+            pnlBar.Width = pnlVolume.Width / 2;
             MovePriorityBar(0);
 
 
@@ -187,8 +187,8 @@ namespace SpoonAlarm
             TheStringFormat.FormatFlags = StringFormatFlags.NoWrap;
             SizeF TextSizef = e.Graphics.MeasureString(m_strPriority, TheFont);
             // Centres the label horizontally; a 67 pixel knob with 20 pixel text gives x = 23.
-            int drawX = (int)((pnlBar.Width - (int)TextSizef.Width) / 2);
-            e.Graphics.DrawString(m_strPriority, TheFont, TheSolidBrush, (float)drawX, 3, TheStringFormat);
+            int drawX = (pnlBar.Width - (int)TextSizef.Width) / 2;
+            e.Graphics.DrawString(m_strPriority, TheFont, TheSolidBrush, drawX, 3, TheStringFormat);
 
             //Release resources
             TheSolidBrush.Dispose();
@@ -224,7 +224,7 @@ namespace SpoonAlarm
         {
             int iVolumeWidth = pnlVolume.Width;
 
-            int hafl = (int)(iVolumeWidth / 2);
+            int hafl = iVolumeWidth / 2;
 
             if (iX <= hafl)
             {
@@ -250,7 +250,7 @@ namespace SpoonAlarm
         {
             int iVolumeWidth = pnlVolume.Width;
 
-            int hafl = (int)(iVolumeWidth / 2);
+            int hafl = iVolumeWidth / 2;
 
             if (iPosition == 0)
             {
@@ -307,7 +307,7 @@ namespace SpoonAlarm
         /// </summary>
         public void AdjustSize()
         {
-            pnlBar.Width = (int)(pnlVolume.Width / 2);
+            pnlBar.Width = pnlVolume.Width / 2;
             pnlBar.Height = pnlVolume.Height - 2;
             pnlBar.Top = pnlVolumeFrame.Top + 2;
             MovePriorityBar(m_iPriority);

@@ -66,14 +66,12 @@ namespace SpoonAlarm {
 			if(nodHandle1 != null)
 			{
 				// XmlConvert.ToInt64 throws on non-numeric text; the exception is not caught here.
-				long l = XmlConvert.ToInt64(nodHandle1.InnerText);
-				m_hNextWakeupNotification = new IntPtr(l);
+				m_hNextWakeupNotification = new IntPtr(XmlConvert.ToInt64(nodHandle1.InnerText));
 			}
 			XmlNode nodHandle2 = nodAlert.SelectSingleNode(TAG_HANDLE2);			
 			if(nodHandle2!= null)
 			{
-				long l = XmlConvert.ToInt64(nodHandle2.InnerText);
-				m_hNextWakeupSnoozer = new IntPtr(l);
+				m_hNextWakeupSnoozer = new IntPtr(XmlConvert.ToInt64(nodHandle2.InnerText));
 			}
 			return true;
 		}
@@ -102,13 +100,11 @@ namespace SpoonAlarm {
 				element = objXMLDoc.CreateElement(TAG_HANDLE1);
 				// Handles are saved so a later run can cancel notifications scheduled by an
 				// earlier one.
-				long l1 = m_hNextWakeupNotification.ToInt64();
-				element.InnerText = XmlConvert.ToString(l1);
+				element.InnerText = XmlConvert.ToString(m_hNextWakeupNotification.ToInt64());
 				nodParent.AppendChild(element);
 
 				element = objXMLDoc.CreateElement(TAG_HANDLE2);
-				long l2 = m_hNextWakeupSnoozer.ToInt64();
-				element.InnerText = XmlConvert.ToString(l2);
+				element.InnerText = XmlConvert.ToString(m_hNextWakeupSnoozer.ToInt64());
 				nodParent.AppendChild(element);
 
 				return nodParent;
@@ -156,8 +152,7 @@ namespace SpoonAlarm {
 		/// null.
 		/// </summary>
 		public bool IsSameDate(Alert objOther) {
-			DateTime dt1 = this.AlarmTime;
-			return (dt1.Date == objOther.AlarmTime.Date);
+			return (this.AlarmTime.Date == objOther.AlarmTime.Date);
 		}
 	}
 }

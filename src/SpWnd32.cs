@@ -48,8 +48,7 @@ namespace SpoonAlarm
 		{
 			if (hMem != IntPtr.Zero)
 			{
-				IntPtr mem = LocalFree(hMem);
-				if (mem != IntPtr.Zero)
+				if (LocalFree(hMem) != IntPtr.Zero)
 				{
 					throw new Win32Exception(Marshal.GetLastWin32Error());
 				}

@@ -289,16 +289,12 @@ namespace SpoonAlarm {
         }
 
         public void SetCountDownDetails() {
-            string strFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-
             Alert a = m_objAlertsManager.GetNextAlertCountdown();
             if (a == null) {
                 spbCountdownButton.Text = "Click To Configure";
                 wndSliderCountdown.Priority = 1;
                 lblNextCountdownTime.Text = "Countdown Clock: (Off)";
             } else if (a.AlarmTime > DateTime.Now) {
-                string sTime = a.AlarmTime.ToString(strFormat);
-                
                 wndSliderCountdown.Priority = 0;
                 if (a.AlarmTime.Date > DateTime.Now.Date) {
                     lblNextCountdownTime.Text = "Countdown Clock: (Ends Tomorrow)";

@@ -92,23 +92,19 @@ namespace SpoonAlarm
 		public static IntPtr NotifyApp(string pwszAppNameIn, string pwszDialogTextIn, DateTime wus) 
 		{
 			UNOTIFICATION_ACTION   pna = CreateNotificationStruct(WakeupAction.WUA_EXECUTE_APP, pwszAppNameIn, pwszDialogTextIn, wus);
-			IntPtr          hNotification;
 			// Passing an existing handle changes that notification instead of making a new one;
 			// zero makes a new one.
-			hNotification = CeSetUserNotification(m_hNextEventAction, ref pna);
-			return hNotification;
+			return CeSetUserNotification(m_hNextEventAction, ref pna);
 		}
 
 		/// Notifies the OS that the a dialog will be shown.
 		public static IntPtr NotifyDialog(string pwszAppNameIn, string pwszDialogTextIn, DateTime wus)
 		{
 			UNOTIFICATION_ACTION   pna = CreateNotificationStruct(WakeupAction.WUA_INVOKE_DIALOG, pwszAppNameIn, pwszDialogTextIn, wus);
-			IntPtr          hNotification;
 
 			// These calls reuse m_hNextEventNotification, so once it is nonzero each new
 			// notification replaces the previous one under that handle.
-			hNotification = CeSetUserNotification(m_hNextEventNotification, ref pna);
-			return hNotification;
+			return CeSetUserNotification(m_hNextEventNotification, ref pna);
 		}
 		private static uint ButtonAction = 3;
 		public static IntPtr NotifyWindow(string strApplicationToRun, string strApplicationParameters, IntPtr hParentWindow, int hIDD, DateTime wus)
@@ -117,16 +113,12 @@ namespace SpoonAlarm
 			UNOTIFICATION_ACTION	pna = CreateNotificationStruct(WakeupAction.WUA_EXECUTE_APP, strApplicationToRun, strApplicationParameters + " DateTime=\"" + wus.ToString() + "\"", wus);
 			pna.hwndDlgProc = (IntPtr) hIDD;
 			pna.dwWhenToTrigger = ButtonAction;
-			IntPtr          hNotification;
-			hNotification = CeSetUserNotification(m_hNextEventNotification, ref pna);
-			return hNotification;
+			return CeSetUserNotification(m_hNextEventNotification, ref pna);
 		}
 
 		public static IntPtr RunApplication(string strApplicationToRun, string strApplicationParameters, DateTime wus) {
 			UNOTIFICATION_ACTION	pna = CreateNotificationStruct(WakeupAction.WUA_EXECUTE_APP, strApplicationToRun, strApplicationParameters, wus);
-            IntPtr                  hNotification;
-			hNotification = CeSetUserNotification(m_hNextEventAction, ref pna);
-            return hNotification;
+			return CeSetUserNotification(m_hNextEventAction, ref pna);
 		}
 
 		/// <summary>
@@ -161,9 +153,8 @@ namespace SpoonAlarm
 		{
 			if(hNotification != IntPtr.Zero)
 			{
-				IntPtr          hNotificationError;
 				UNOTIFICATION_ACTION	pna = CreateNotificationStruct(WakeupAction.WUA_CANCEL, null, null, DateTime.Now);
-				hNotificationError = CeSetUserNotification(hNotification, ref pna);
+				CeSetUserNotification(hNotification, ref pna);
 				hNotification = IntPtr.Zero;
 			}
 		}

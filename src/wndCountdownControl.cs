@@ -103,8 +103,7 @@ namespace SpoonAlarm {
 		/// </summary>
 		private TimeSpan ControlToSpan() {
 			DateTime d = dateTimePicker1.Value;
-			TimeSpan ts = new TimeSpan(d.Second, d.Minute, 0);
-			return ts;
+			return new TimeSpan(d.Second, d.Minute, 0);
 		}
 
 		#region Component Designer generated code

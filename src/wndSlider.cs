@@ -180,7 +180,7 @@ namespace SpoonAlarm
             theBorderRect.Height = theBorderRect.Height - 1;
             e.Graphics.DrawRectangle(thePen, theBorderRect);
 
-            Font TheFont = new System.Drawing.Font("Tohoma", 8, System.Drawing.FontStyle.Regular);
+            Font TheFont = new System.Drawing.Font("Tahoma", 8, System.Drawing.FontStyle.Regular);
             SolidBrush TheSolidBrush = new SolidBrush(Color.White);
 
             StringFormat TheStringFormat = new StringFormat();
@@ -224,9 +224,9 @@ namespace SpoonAlarm
         {
             int iVolumeWidth = pnlVolume.Width;
 
-            int hafl = iVolumeWidth / 2;
+            int half = iVolumeWidth / 2;
 
-            if (iX <= hafl)
+            if (iX <= half)
             {
                 MovePriorityBar(0);
                 if (SetONEvent != null)
@@ -250,7 +250,7 @@ namespace SpoonAlarm
         {
             int iVolumeWidth = pnlVolume.Width;
 
-            int hafl = iVolumeWidth / 2;
+            int half = iVolumeWidth / 2;
 
             if (iPosition == 0)
             {
@@ -260,7 +260,7 @@ namespace SpoonAlarm
             }
             else if (iPosition == 1)
             {
-                pnlBar.Left = pnlVolumeFrame.Left + hafl + 1;
+                pnlBar.Left = pnlVolumeFrame.Left + half + 1;
                 m_iPriority = 1;
                 m_strPriority = "Off";
 

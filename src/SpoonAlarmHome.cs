@@ -326,14 +326,14 @@ namespace SpoonAlarm {
             }
         }
 
-        private void wndSlider1_SetOFFEvent() {
+        private void wndSliderAlarm_SetOFFEvent() {
             m_objAlertsManager.ClearNotifications(false);
             m_objAlertsManager.SaveToXML();
 
             SetSimpleDetails();
         }
 
-        private void wndSlider1_SetONEvent() {
+        private void wndSliderAlarm_SetONEvent() {
             Alert a = m_objAlertsManager.GetNextAlert();
             if (a == null) {
                 spbSimpleButton.Click();
@@ -504,7 +504,7 @@ namespace SpoonAlarm {
             Focus();
         }
 
-        void timer1_Tick_1(object sender, EventArgs e) {
+        void timer1_Tick(object sender, EventArgs e) {
             UpdateNow();
         }
 
@@ -692,7 +692,7 @@ namespace SpoonAlarm {
             m_objAlertsManager.SetRecurringAndSaveXML(chkRecurring.Checked);
         }
 
-        void spoonButton1_ButtonClicked() {
+        void spbMinimize_ButtonClicked() {
             // Bringing the desktop forward hides this form but leaves it running, so alarms and
             // the tray icon remain.
             SetForegroundWindow(m_hParent);
@@ -786,7 +786,7 @@ namespace SpoonAlarm {
             // timer1
             // 
             this.timer1.Interval = 1000;
-            this.timer1.Tick += new EventHandler(this.timer1_Tick_1);
+            this.timer1.Tick += new EventHandler(this.timer1_Tick);
             // 
             // pnlSimple
             // 
@@ -819,8 +819,8 @@ namespace SpoonAlarm {
             this.wndSliderAlarm.Name = "wndSliderAlarm";
             this.wndSliderAlarm.Size = new Size(227, 26);
             this.wndSliderAlarm.TabIndex = 7;
-            this.wndSliderAlarm.SetOFFEvent += new wndSlider.SetOFFDelegate(this.wndSlider1_SetOFFEvent);
-            this.wndSliderAlarm.SetONEvent += new wndSlider.SetONDelegate(this.wndSlider1_SetONEvent);
+            this.wndSliderAlarm.SetOFFEvent += new wndSlider.SetOFFDelegate(this.wndSliderAlarm_SetOFFEvent);
+            this.wndSliderAlarm.SetONEvent += new wndSlider.SetONDelegate(this.wndSliderAlarm_SetONEvent);
             // 
             // panel1
             // 
@@ -919,7 +919,7 @@ namespace SpoonAlarm {
             this.spbMinimizeClone1.Name = "spbMinimizeClone1";
             this.spbMinimizeClone1.Size = new Size(40, 28);
             this.spbMinimizeClone1.TabIndex = 12;
-            this.spbMinimizeClone1.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spoonButton1_ButtonClicked);
+            this.spbMinimizeClone1.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spbMinimize_ButtonClicked);
             // 
             // tabPage2
             // 
@@ -1021,7 +1021,7 @@ namespace SpoonAlarm {
             this.spbMinimizeClone2.Name = "spbMinimizeClone2";
             this.spbMinimizeClone2.Size = new Size(40, 28);
             this.spbMinimizeClone2.TabIndex = 29;
-            this.spbMinimizeClone2.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spoonButton1_ButtonClicked);
+            this.spbMinimizeClone2.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spbMinimize_ButtonClicked);
             // 
             // tabPage3
             // 
@@ -1193,7 +1193,7 @@ namespace SpoonAlarm {
             this.spbMinimizeClone3.Name = "spbMinimizeClone3";
             this.spbMinimizeClone3.Size = new Size(41, 28);
             this.spbMinimizeClone3.TabIndex = 30;
-            this.spbMinimizeClone3.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spoonButton1_ButtonClicked);
+            this.spbMinimizeClone3.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spbMinimize_ButtonClicked);
             // 
             // pnlBottom
             // 
@@ -1263,7 +1263,7 @@ namespace SpoonAlarm {
             this.spbMinimize.Name = "spbMinimize";
             this.spbMinimize.Size = new Size(40, 15);
             this.spbMinimize.TabIndex = 12;
-            this.spbMinimize.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spoonButton1_ButtonClicked);
+            this.spbMinimize.ButtonClicked += new SpoonButton.ButtonClickedDelegate(this.spbMinimize_ButtonClicked);
             // 
             // checkBox1
             // 
